@@ -1,9 +1,6 @@
 using UnityEngine;
 using UnityEngine.SceneManagement;
 
-/// <summary>
-/// The click handlers here have empty bodies, so buttons bound to them do nothing.
-/// </summary>
 public class CanvasProcessor : MonoBehaviour 
 {
 	void Start () 
@@ -13,18 +10,22 @@ public class CanvasProcessor : MonoBehaviour
 
 	public void PlayClicked ()
 	{
+		SceneManager.LoadScene ("LevelSelect");
 	}
 
 	public void BackClicked ()
 	{
+		SceneManager.LoadScene ("MainMenu");
 	}
 
 	public void MainMenuClicked ()
 	{
+		SceneManager.LoadScene ("MainMenu");
 	}
 		
 	public void RestartClicked ()
 	{
+		SceneManager.LoadScene (SceneManager.GetActiveScene ().name);
 	}
 
 }

@@ -31,6 +31,7 @@ public class InGameTutorial : MonoBehaviour {
 
     IEnumerator FlyingIn(GameObject tofly)
     {
+        tofly.SetActive(true);
         yield return null;
     }
 
@@ -41,6 +42,7 @@ public class InGameTutorial : MonoBehaviour {
 
     IEnumerator FlyingOut(GameObject tofly)
     {
+        tofly.SetActive(false);
         yield return null;
     }
 
@@ -49,7 +51,7 @@ public class InGameTutorial : MonoBehaviour {
 
 
 
-    void ClickedNext()
+    public void ClickedNext()
     {
         Change();
     }

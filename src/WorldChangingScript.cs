@@ -1,8 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 
-public delegate bool ConditionDelegate(float ratio);
-
 public class WorldChangingScript : MonoBehaviour {
 	
 	public RectTransform[] BackgroundImages;
