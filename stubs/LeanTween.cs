@@ -38,8 +38,9 @@ public static class LeanTween
 
     public static LTDescr moveLocalY(GameObject go, float to, float time)
     {
-        Vector3 from = go.transform.localPosition;
-        return Add(time, t => go.transform.localPosition = new Vector3(from.x, from.y * (1 - t) + to * t, from.z));
+        Vector3 target = go.transform.localPosition;
+        target.y = to;
+        return move((RectTransform)go.transform, target, time);
     }
 
     public static LTDescr color(RectTransform rt, Color to, float time)
