@@ -92,11 +92,10 @@ public class GameObjectCache
 
     public void Remove(GameObject obj)
     {
-        // Looks up by the object's name, so removal only works if that name equals the key it was
-        // stored under.
-        if (_gameObjects.ContainsKey(obj.name))
+        // Searches every key's list, since the object's name need not equal its key.
+        foreach (List<GameObject> gos in _gameObjects.Values)
         {
-            _gameObjects[obj.name].Remove(obj);
+            gos.Remove(obj);
         }
     }
 

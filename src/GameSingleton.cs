@@ -9,8 +9,8 @@ public class GameSingleton<T> : SceneSingleton<T> where T : OakMonoBehaviour
     protected override void Awake()
     {
         // A second copy destroys its whole GameObject, leaving the first as the only instance
-        // across scenes.
-        if (_instance != null)
+        // across scenes; this one may already be the instance if Instance was read before Awake.
+        if (_instance != null && _instance != this)
         {
             Destroy(this.gameObject);
             return;

@@ -9,8 +9,7 @@ public class OakMonoBehaviour : MonoBehaviour
 	}
 
     protected virtual void OnDestroy() {
-        // Drops this object from the pool list keyed by its name, so a destroyed object is not
-        // left there.
+        // Drops this object from the pool's lists, so a destroyed object is not left there.
         GameObjectCache.Instance.Remove(gameObject);
     }
 

@@ -13,7 +13,7 @@ namespace Assets.Scripts.FunctionScripts
 
         public void EmitParts(Vector3 position)
         {
-            // Copies are named after their key, since GameObjectCache.Remove looks them up by name.
+            // Copies are named after their key.
             string key = ParticlesPrefab.name;
             GameObject parts = GameObjectCache.Instance.Get(key, null, () => {
                 GameObject obj = Instantiate(ParticlesPrefab);

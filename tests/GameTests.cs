@@ -12,6 +12,12 @@ using static Program;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
+// Another script that reads a GameSingleton's Instance before that singleton's Awake.
+class ReadsLoaderInAwake : MonoBehaviour
+{
+    void Awake() => _ = LevelLoader.Instance;
+}
+
 // Each test plays scenes that the example builds, through Host's frames and clicks.
 public class GameTests
 {
@@ -81,10 +87,16 @@ public class GameTests
     [Fact]
     public void LevelButtonLoadsItsLevel()
     {
+        var early = new GameObject();
+        early.SetActive(false);
+        early.AddComponent<ReadsLoaderInAwake>();
+        var loader = early.AddComponent<LevelLoader>();
+        early.SetActive(true);
         Load("LevelSelect");
         Click("Level1");
         Assert.Equal("Level1", Scene);
-        Assert.Equal(1, LevelLoader.Instance.CurrentLevel);
+        Assert.Same(loader, LevelLoader.Instance);
+        Assert.Equal(1, loader.CurrentLevel);
     }
 
     [Fact]
@@ -341,7 +353,6 @@ public class GameTests
         cache.Return(spark);
         Assert.Same(spark, cache.Get("Spark"));
         cache.Return(spark);
-        spark.name = "Spark";
         cache.Remove(spark);
         Assert.NotSame(spark, cache.Get("Spark"));
         var other = cache.Get("Other");
