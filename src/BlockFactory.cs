@@ -10,7 +10,6 @@ public class BlockFactory : SceneSingleton<BlockFactory> {
     /// </summary>
     public Block GetBlock()
     {
-        Block x = Instantiate(BlockPreafab).GetComponent<Block>();
-        return x;
+        return Instantiate(BlockPreafab).GetComponent<Block>();
     }
 }
