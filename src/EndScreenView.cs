@@ -80,9 +80,9 @@ public class EndScreenView : SceneSingleton<EndScreenView> {
             _obtained[i] = _conditions[i](savedRatio);
         }
         _stars = _obtained.Count(x => x);
-        // Star 1 (ratio above zero) decides success. Without it nothing is saved and no coins are
-        // paid.
-        if (!_obtained[1]) {
+        // The Done star (ratio above zero) decides success. Without it nothing is saved and no coins
+        // are paid.
+        if (!_obtained[(int)StarType.Done]) {
             StarRatings.gameObject.SetActive(false);
             LeanTween.move(DefeatText, _defeatActivePosition, _animationTime);
         } else {
@@ -93,7 +93,7 @@ public class EndScreenView : SceneSingleton<EndScreenView> {
 
     void SaveStars()
     {
-        if(_obtained[1])
+        if(_obtained[(int)StarType.Done])
         {
             PlayerPrefsManipulator.SetLevelDone();
         }
